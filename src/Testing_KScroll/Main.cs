@@ -27,7 +27,7 @@ namespace Testing_KScroll
             try
             {
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
-                key = key.OpenSubKey("\\Software\\dalridex\\Scroll Launcher\\");
+                key = key.OpenSubKey("Software\\dalridex\\Scroll Launcher\\");
                 int fullscreen = (int)key.GetValue("FullScreen");
                 if (fullscreen.Equals(0))
                 {
@@ -43,7 +43,7 @@ namespace Testing_KScroll
                 int forered = (int)key.GetValue("FGRed");
                 int foregreen = (int)key.GetValue("FGGreen");
                 int foreblue = (int)key.GetValue("FGBlue");
-                path = (string)key.GetValue("Path");
+                path = (string)key.GetValue("Path") ?? throw new ArgumentNullException("Path");
                 KListControlMenu.ForeColor = System.Drawing.Color.FromArgb(forered, foregreen, foreblue);
             }
             catch
