@@ -151,7 +151,7 @@ namespace Scroller
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (!pressed)
+            if (!pressed || e.Y == lastY)
             {
                 return;
             }
