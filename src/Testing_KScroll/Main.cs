@@ -24,9 +24,10 @@ namespace Testing_KScroll
         private void Form1_Load(object sender, EventArgs e)
         {
             KListControlMenu.BeginUpdate();
+            Microsoft.Win32.RegistryKey key = null;
             try
             {
-                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser;
+                key = Microsoft.Win32.Registry.CurrentUser;
                 key = key.OpenSubKey("Software\\dalridex\\Scroll Launcher\\");
                 int fullscreen = (int)key.GetValue("FullScreen");
                 if (fullscreen.Equals(0))
