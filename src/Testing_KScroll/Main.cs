@@ -67,10 +67,10 @@ namespace Testing_KScroll
                 System.IO.FileInfo[] rgFiles = di.GetFiles("*.*");
                 foreach (System.IO.FileInfo fi in rgFiles)
                 {
-                    string filename = fi.Name.ToString();
+                    string filename = fi.Name;
                     // Drops the last four characters, assumed to be an extension such as ".lnk"; a
                     // name shorter than four characters throws here.
-                    filename = di.Name.ToString() + "\\" + filename.Remove(filename.Length - 4, 4);
+                    filename = di.Name + "\\" + filename.Remove(filename.Length - 4, 4);
                     // Names ending in "icon" after the extension is cut are left out of the list.
                     if (filename.EndsWith("icon").Equals(false))
                     {
@@ -86,7 +86,7 @@ namespace Testing_KScroll
             System.IO.FileInfo[] rgFiles1 = di1.GetFiles("*.*");
             foreach (System.IO.FileInfo fi1 in rgFiles1)
             {
-                string filename1 = fi1.Name.ToString();
+                string filename1 = fi1.Name;
                 filename1 = filename1.Remove(filename1.Length - 4, 4);
                 KListControlMenu.AddItem(filename1, count, System.Drawing.StringAlignment.Center, System.Drawing.StringAlignment.Center, new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold));
                 count++;
@@ -116,7 +116,7 @@ namespace Testing_KScroll
                 {
                     // Rebuilds the file name from path, item text and ".lnk", so a file with any
                     // other extension fails to open.
-                    System.Diagnostics.Process.Start(path + KListControlMenu.SelectedItem.Text.ToString() + ".lnk", "");
+                    System.Diagnostics.Process.Start(path + KListControlMenu.SelectedItem.Text + ".lnk", "");
                 }
                 catch
                 {
