@@ -55,6 +55,10 @@ namespace Testing_KScroll
                 // to it.
                 path = "\\Windows\\Start Menu\\Programs\\";
             }
+            finally
+            {
+                key?.Close();
+            }
             // Numbering starts at 1 and runs across subfolder items, top-level items and Exit in
             // that order.
             int count = 1;
